@@ -37,6 +37,7 @@ namespace TrayUtil
         #region event function
         private void exit_Click(object sender, EventArgs e)
         {
+            programIcon.Dispose();
             Application.Exit();
         }
         private void edit_Click(object sender, EventArgs e)

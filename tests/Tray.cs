@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TrayUtil;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// What the tests share: the config.xml that Mainform keeps beside the running exe
+// (under dotnet test that is the test host's folder), the tray menu, and answers to modal windows.
+static class Tray
+{
+    public static readonly string Config = Application.StartupPath + "/config.xml";
+
+    public static Mainform Start(string configXml)
+    {
+        File.Delete(Config);
+        if (configXml != null)
+        {
+            File.WriteAllText(Config, configXml);
+        }
+        return new Mainform();
+    }
+
+    public static string Settings(bool portable, bool screenshot, bool taskManager, bool calculator)
+    {
+        return string.Format("<Root><settings portableMode=\"{0}\" activateScreenshot=\"{1}\" activateTaskManager=\"{2}\" activateCalculator=\"{3}\" />",
+            portable.ToString().ToLower(), screenshot.ToString().ToLower(), taskManager.ToString().ToLower(), calculator.ToString().ToLower());
+    }
+
+    public static T Get<T>(object owner, string field)
+    {
+        return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    public static ToolStripItemCollection Menu(Mainform form)
+    {
+        return Get<ContextMenuStrip>(form, "trayMenu").Items;
+    }
+
+    public static string[] MenuTexts(Mainform form)
+    {
+        return Menu(form).Cast<ToolStripItem>().Select(i => i is ToolStripSeparator ? "-" : i.Text).ToArray();
+    }
+
+    public static void Click(Mainform form, string text)
+    {
+        Menu(form).Cast<ToolStripItem>().First(i => i.Text == text).PerformClick();
+    }
+
+    // Runs answer on each open form from inside the next modal loop, until it returns true.
+    public static void Answer(Func<Form, bool> answer)
+    {
+        Timer timer = new Timer();
+        timer.Interval = 200;
+        timer.Tick += delegate
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (open.Visible && answer(open))
+                {
+                    timer.Dispose();
+                    return;
+                }
+            }
+        };
+        timer.Start();
+    }
+
+    public static bool Press(Control window, string button)
+    {
+        Button found = window.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+        if (found == null)
+        {
+            return false;
+        }
+        found.PerformClick();
+        return true;
+    }
+}
