@@ -377,7 +377,7 @@ namespace TrayUtil
 		{
 			if( modified )
 			{
-				DialogResult mbresult = MessageBox.Show( "There are some pending changes. \nDo you want to same them?", "Warning!", MessageBoxButtons.YesNoCancel );
+				DialogResult mbresult = MessageBox.Show( "There are some pending changes. \nDo you want to save them?", "Warning!", MessageBoxButtons.YesNoCancel );
 				switch( mbresult )
 				{
 					case DialogResult.Yes:

@@ -2,11 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using TrayUtil;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // What the tests share: the config.xml that Mainform keeps beside the running exe
 // (under dotnet test that is the test host's folder), the tray menu, and answers to modal windows.
@@ -57,6 +55,7 @@ static class Tray
         timer.Interval = 200;
         timer.Tick += delegate
         {
+            timer.Stop();
             foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (open.Visible && answer(open))
@@ -65,13 +64,57 @@ static class Tray
                     return;
                 }
             }
+            timer.Start();
         };
         timer.Start();
     }
 
+    // Opens Settings from the tray menu and runs act on the Edit window inside its modal loop.
+    public static void InSettings(Mainform form, Action<Form> act)
+    {
+        Exception failure = null;
+        Answer(window =>
+        {
+            if (!(window is Edit))
+            {
+                return false;
+            }
+            try
+            {
+                act(window);
+            }
+            catch (Exception e)
+            {
+                failure = e;
+            }
+            window.Close();
+            return true;
+        });
+        Click(form, "Settings");
+        if (failure != null)
+        {
+            ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+    }
+
+    // Answers the next file dialog with file, through its file name box and its Open or Save button.
+    public static void PickFile(string file, string button)
+    {
+        Answer(dialog =>
+        {
+            ComboBox fileName = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (fileName == null)
+            {
+                return false;
+            }
+            fileName.Text = file;
+            return Press(dialog, button);
+        });
+    }
+
     public static bool Press(Control window, string button)
     {
-        Button found = window.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+        Button found = window.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button || b.Name == button);
         if (found == null)
         {
             return false;
