@@ -19,7 +19,20 @@ static class Tray
         {
             File.WriteAllText(Config, configXml);
         }
-        return new Mainform();
+        Mainform form = new Mainform();
+        // Closes the modal windows still open after ten seconds: one that nobody answers fails its test instead of hanging it.
+        Timer watchdog = new Timer();
+        watchdog.Interval = 10000;
+        watchdog.Tick += delegate
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+            {
+                open.Close();
+            }
+        };
+        watchdog.Start();
+        form.Disposed += delegate { watchdog.Dispose(); };
+        return form;
     }
 
     public static string Settings(bool portable, bool screenshot, bool taskManager, bool calculator)

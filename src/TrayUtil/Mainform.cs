@@ -21,7 +21,7 @@ namespace TrayUtil
             programVersion.Text = programInfo[1];
             programAuthor.Text = programInfo[2];
             programWebSite.Text = programInfo[3];
-            programWebSite.Links.Add(0, 0, programInfo[3]);
+            programWebSite.Links.Add(0, programInfo[3].Length, programInfo[3]);
 
             if (!System.IO.File.Exists(strfile))
             {
