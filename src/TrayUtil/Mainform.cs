@@ -152,7 +152,7 @@ namespace TrayUtil
                 string path = items.path[i].ToString();
                 if (path.Length >= 13)
                 {
-                    String cur_dir_l = System.Windows.Forms.Application.StartupPath.ToString();
+                    String cur_dir_l = Application.StartupPath;
                     if (path.Substring(0, 13) == "@drive_letter")
                     {
                         path = cur_dir_l.Substring(0, 2) + path.Substring(13);

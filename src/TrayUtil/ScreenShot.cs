@@ -11,7 +11,7 @@ namespace TrayUtil
         {
             Bitmap image = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height, PixelFormat.Format32bppArgb);
 
-            Graphics graphics = Graphics.FromImage(image as System.Drawing.Image);
+            Graphics graphics = Graphics.FromImage(image);
             graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
@@ -20,7 +20,7 @@ namespace TrayUtil
             saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             saveFileDialog.Filter = "Png| *.png";
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
-                image.Save(saveFileDialog.FileName.ToString(), System.Drawing.Imaging.ImageFormat.Png);
+                image.Save(saveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
 
             image.Dispose();
             graphics.Dispose();

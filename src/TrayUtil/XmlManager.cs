@@ -64,7 +64,7 @@ namespace TrayUtil
             try
             {
                 XmlDocument xDoc = new XmlDocument();
-                XmlDeclaration xDcl = xDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.WebName.ToString(), null);
+                XmlDeclaration xDcl = xDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.WebName, null);
                 xDoc.AppendChild(xDcl);
                 XmlElement xEle = xDoc.CreateElement("", "Root", "");
                 xDoc.AppendChild(xEle);
@@ -135,7 +135,7 @@ namespace TrayUtil
             try
             {
                 XmlDocument xDoc = new XmlDocument();
-                XmlDeclaration xDcl = xDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.WebName.ToString(), null);
+                XmlDeclaration xDcl = xDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.WebName, null);
                 xDoc.AppendChild(xDcl);
                 XmlElement xEle = xDoc.CreateElement("", "Root", "");
                 xDoc.AppendChild(xEle);
