@@ -426,8 +426,7 @@ namespace TrayUtil
 				updateView();
 				if( sel > 0 )
 				{
-					int newPos = sel -1;
-					currentItems.SelectedIndex = newPos;
+					currentItems.SelectedIndex = sel -1;
 				} else {
 					name.Text = "";
 					path.Text = "";

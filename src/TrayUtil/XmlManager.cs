@@ -68,7 +68,6 @@ namespace TrayUtil
                 xDoc.AppendChild(xDcl);
                 XmlElement xEle = xDoc.CreateElement("", "Root", "");
                 xDoc.AppendChild(xEle);
-                XmlNode nodeRoot = xDoc.SelectSingleNode("Root");
 
                 XmlNode nodeSetting = xDoc.CreateNode(XmlNodeType.Element, "settings", null);
 
@@ -100,7 +99,7 @@ namespace TrayUtil
                     activateCalculator.Value = "false";
                 nodeSetting.Attributes.Append(activateCalculator);
 
-                nodeRoot.AppendChild(nodeSetting);
+                xEle.AppendChild(nodeSetting);
 
                 for (int i = 0; i < items.names.Count; ++i)
                 {
@@ -119,7 +118,7 @@ namespace TrayUtil
                     node.Attributes.Append(attPath);
                     node.Attributes.Append(attArg);
 
-                    nodeRoot.AppendChild(node);
+                    xEle.AppendChild(node);
                 }
 
                 xDoc.Save(file);
