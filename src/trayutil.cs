@@ -91,7 +91,7 @@ namespace TrayUtil
 			this.currentItems.Name = "currentItems";
 			this.currentItems.Size = new System.Drawing.Size(212, 381);
 			this.currentItems.TabIndex = 0;
-			this.currentItems.SelectedIndexChanged += new System.EventHandler(this.itemSelectedChanged_Click);
+			this.currentItems.SelectedIndexChanged += new System.EventHandler(this.currentItems_SelectedIndexChanged);
 			this.currentItems.KeyDown += new System.Windows.Forms.KeyEventHandler(this.currentItems_KeyDown);
 			// 
 			// exitButton
@@ -270,7 +270,7 @@ namespace TrayUtil
 			this.activateScreenshot.TabIndex = 21;
 			this.activateScreenshot.Text = "Screenshot";
 			this.activateScreenshot.UseVisualStyleBackColor = true;
-			this.activateScreenshot.CheckedChanged += new System.EventHandler(this.activateBuildInFeatures_CheckedChanged);
+			this.activateScreenshot.CheckedChanged += new System.EventHandler(this.activateBuiltInFeatures_CheckedChanged);
 			// 
 			// activateCalculator
 			// 
@@ -281,7 +281,7 @@ namespace TrayUtil
 			this.activateCalculator.TabIndex = 22;
 			this.activateCalculator.Text = "Calculator";
 			this.activateCalculator.UseVisualStyleBackColor = true;
-			this.activateCalculator.CheckedChanged += new System.EventHandler(this.activateBuildInFeatures_CheckedChanged);
+			this.activateCalculator.CheckedChanged += new System.EventHandler(this.activateBuiltInFeatures_CheckedChanged);
 			// 
 			// activateTaskManager
 			// 
@@ -292,7 +292,7 @@ namespace TrayUtil
 			this.activateTaskManager.TabIndex = 23;
 			this.activateTaskManager.Text = "TaskManager";
 			this.activateTaskManager.UseVisualStyleBackColor = true;
-			this.activateTaskManager.CheckedChanged += new System.EventHandler(this.activateBuildInFeatures_CheckedChanged);
+			this.activateTaskManager.CheckedChanged += new System.EventHandler(this.activateBuiltInFeatures_CheckedChanged);
 			// 
 			// builtInFeatures
 			// 
@@ -362,7 +362,7 @@ namespace TrayUtil
 			modified = false;
 		}
 		
-		private void itemSelectedChanged_Click( object sender, EventArgs e )
+		private void currentItems_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			int sel = currentItems.SelectedIndex;
 			if( sel != -1 )
@@ -559,7 +559,7 @@ namespace TrayUtil
 			}
 		}
 		
-		private void activateBuildInFeatures_CheckedChanged( object sender, EventArgs e )
+		private void activateBuiltInFeatures_CheckedChanged( object sender, EventArgs e )
 		{
 			modified = true;
 			switch( ((CheckBox)sender).Name )

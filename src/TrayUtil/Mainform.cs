@@ -152,10 +152,10 @@ namespace TrayUtil
                 string path = items.path[i].ToString();
                 if (path.Length >= 13)
                 {
-                    String cur_dir_l = Application.StartupPath;
+                    String startupPath = Application.StartupPath;
                     if (path.Substring(0, 13) == "@drive_letter")
                     {
-                        path = cur_dir_l.Substring(0, 2) + path.Substring(13);
+                        path = startupPath.Substring(0, 2) + path.Substring(13);
                     }
                 }
                 
